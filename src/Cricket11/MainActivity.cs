@@ -174,7 +174,7 @@ namespace Cricket11
         }
         private Android.Runtime.JavaList<Spacecraft> GetSpacecrafts()
         {
-            IRestClient restClient = new RestClient("https://api.scoreboard.example/");
+            IRestClient restClient = new RestClient(System.Environment.GetEnvironmentVariable("SCOREBOARD_URL") ?? "https://api.scoreboard.example/");
             IRestRequest restRequest = new RestRequest("ndssapi/tuckshopapi/api/category/getTestOne", Method.GET);
             // A fresh list on every call; the field and the returned value are the same instance.
             spacecrafts = new Android.Runtime.JavaList<Spacecraft>();

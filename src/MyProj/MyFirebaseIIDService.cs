@@ -29,7 +29,7 @@ namespace MyProj
         {
             if (token != null)
             {
-                IRestClient restClient = new RestClient("https://api.scoreboard.example/");
+                IRestClient restClient = new RestClient(System.Environment.GetEnvironmentVariable("SCOREBOARD_URL") ?? "https://api.scoreboard.example/");
                 IRestRequest restRequest = new RestRequest("ndssapi/tuckshopapi/api/category/InsertToken/", Method.POST);
                 test1 tokenData = new test1();
                 tokenData.Token = token;

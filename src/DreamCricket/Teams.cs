@@ -1,0 +1,35 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using AndroidX.AppCompat.App;
+using Cricket11;
+
+namespace DreamCricket
+{
+    [Activity(Label = "Teams")]
+    public class Teams : AppCompatActivity
+    {
+        TextView txtTeams;
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            this.SetContentView(Resource.Layout.teams);
+            global::AndroidX.AppCompat.Widget.Toolbar toolbar = this.FindViewById<global::AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
+            txtTeams = this.FindViewById<TextView>(Resource.Id.txtTeams);
+            toolbar.Title = ("");
+            txtTeams.Text = Intent.GetStringExtra("MyData");
+            SetSupportActionBar(toolbar);
+
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+            SupportActionBar.SetHomeButtonEnabled(true);
+        }
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            var mainintent = new Intent(this, typeof(MainActivity));
+            this.StartActivity(mainintent);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Android.App;
+using Android.Content;
+using Xunit;
+
+namespace DreamCricket.Tests
+{
+    public class AppTests
+    {
+        static readonly Scoreboard Server = new();
+        static readonly string Url = FreeUrl();
+
+        static AppTests() => Server.Start(Url);
+
+        static string FreeUrl()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return $"http://127.0.0.1:{port}/";
+        }
+
+        static string Launch(string url, params string[] matches)
+        {
+            Server.Matches = matches.ToList();
+            Environment.SetEnvironmentVariable("SCOREBOARD_URL", url);
+            return Device.Launch();
+        }
+
+        static IEnumerable<string> Rows(string screen) => screen.Split('\n').Where(line => line.EndsWith(" <chennai2019>"));
+
+        [Fact]
+        public void LaunchShowsOneRowPerMatchAndABanner()
+        {
+            var screen = Launch(Url, "Chennai vs Mumbai", "Delhi vs Kolkata");
+            Assert.Equal(new[] { "Chennai vs Mumbai <chennai2019>", "Delhi vs Kolkata <chennai2019>" }, Rows(screen));
+            Assert.EndsWith("[banner ad]\n", screen);
+            var notifications = (NotificationManager)new Context().GetSystemService(Context.NotificationService);
+            Assert.NotNull(notifications.GetNotificationChannel("my_notification_channel"));
+        }
+
+        [Fact]
+        public void RefreshShowsWhatTheServerHoldsNow()
+        {
+            Launch(Url, "Chennai vs Mumbai");
+            Server.Matches = new List<string> { "Delhi vs Kolkata", "Punjab vs Rajasthan" };
+            var screen = Device.Run("refresh");
+            Assert.Equal(new[] { "Delhi vs Kolkata <chennai2019>", "Punjab vs Rajasthan <chennai2019>" }, Rows(screen));
+            Assert.DoesNotContain("(refreshing)", screen);
+        }
+    }
+}
