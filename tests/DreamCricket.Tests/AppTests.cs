@@ -53,5 +53,26 @@ namespace DreamCricket.Tests
             Assert.Equal(new[] { "Delhi vs Kolkata <chennai2019>", "Punjab vs Rajasthan <chennai2019>" }, Rows(screen));
             Assert.DoesNotContain("(refreshing)", screen);
         }
+
+        [Fact]
+        public void TapShowsTheAdThenTeamsOfThatMatch()
+        {
+            Launch(Url, "Chennai vs Mumbai", "Delhi vs Kolkata");
+            Assert.EndsWith("[full-page ad]\n", Device.Run("tap 0"));
+            Assert.Equal("== Teams ==\nChennai vs Mumbai\n", Device.Run("back"));
+            Assert.Contains("Delhi vs Kolkata <chennai2019>", Device.Run("back"));
+            Assert.Equal("== Teams ==\nDelhi vs Kolkata\n", Device.Run("tap 1"));
+            Assert.StartsWith("== D-Sports ==\nChennai vs Mumbai <chennai2019>", Device.Run("up"));
+        }
+
+        [Theory]
+        [InlineData("About", "== about ==\nAbout Us\n[banner ad]\n")]
+        [InlineData("Contact", "== contact ==\nContact Us\n[banner ad]\n")]
+        public void MenuOpensItsScreenAndUpShowsTheList(string title, string screen)
+        {
+            Launch(Url, "Chennai vs Mumbai");
+            Assert.Equal(screen, Device.Run("menu " + title));
+            Assert.Equal(new[] { "Chennai vs Mumbai <chennai2019>" }, Rows(Device.Run("up")));
+        }
     }
 }
