@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using Android.App;
 using Android.Content;
+using Firebase.Iid;
 using Xunit;
 
 namespace DreamCricket.Tests
@@ -73,6 +75,23 @@ namespace DreamCricket.Tests
             Launch(Url, "Chennai vs Mumbai");
             Assert.Equal(screen, Device.Run("menu " + title));
             Assert.Equal(new[] { "Chennai vs Mumbai <chennai2019>" }, Rows(Device.Run("up")));
+        }
+
+        [Fact]
+        public void TokenIsPostedAtLaunchAndWhenANewOneIsIssued()
+        {
+            Launch(Url);
+            var first = FirebaseInstanceId.Instance.Token;
+            AssertPosted(first);
+            Device.Run("token");
+            Assert.NotEqual(first, FirebaseInstanceId.Instance.Token);
+            AssertPosted(FirebaseInstanceId.Instance.Token);
+        }
+
+        static void AssertPosted(string token)
+        {
+            for (int i = 0; i < 100 && !Server.Tokens.Contains(token); i++) Thread.Sleep(100);
+            Assert.Contains(token, Server.Tokens);
         }
     }
 }
