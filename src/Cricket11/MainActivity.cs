@@ -188,7 +188,7 @@ namespace Cricket11
                     Spacecraft spacecraft = new Spacecraft(test.MatchName, Resource.Drawable.chennai2019);
                     spacecrafts.Add(spacecraft);
                 }
-                if (adpVehi.Count > 0)
+                if (spacecrafts.Count > 0)
                 {
                     lv.Visibility = ViewStates.Visible;
                     lv.Adapter = adpVehi;
@@ -197,12 +197,12 @@ namespace Cricket11
                 {
                     lv.Visibility = ViewStates.Gone;
                 }
-                // Refreshing is reset only when the whole block completes without throwing.
-                swipeRefreshLayout.Refreshing = false;
             }
             catch (Exception)
             {
             }
+            // Refreshing is reset whatever happened in the try block.
+            swipeRefreshLayout.Refreshing = false;
             return spacecrafts;
 
         }

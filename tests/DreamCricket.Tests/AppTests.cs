@@ -57,6 +57,18 @@ namespace DreamCricket.Tests
         }
 
         [Fact]
+        public void RefreshAfterAFailedLoadShowsTheMatchesOnceTheServerIsBack()
+        {
+            var url = FreeUrl();
+            Launch(url);
+            var screen = Device.Run("refresh");
+            Assert.Empty(Rows(screen));
+            Assert.DoesNotContain("(refreshing)", screen);
+            using var server = new Scoreboard { Matches = { "Chennai vs Mumbai" } }.Start(url);
+            Assert.Equal(new[] { "Chennai vs Mumbai <chennai2019>" }, Rows(Device.Run("refresh")));
+        }
+
+        [Fact]
         public void TapShowsTheAdThenTeamsOfThatMatch()
         {
             Launch(Url, "Chennai vs Mumbai", "Delhi vs Kolkata");
