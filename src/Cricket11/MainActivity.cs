@@ -25,6 +25,7 @@ using MyProj;
 using AndroidX.Core.App;
 using static Android.App.ActionBar;
 using System.Threading;
+using Android.Util;
 
 namespace Cricket11
 {
@@ -155,9 +156,9 @@ namespace Cricket11
         }
         private async void Lv_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            // This indexes the spacecrafts field, which each GetSpacecrafts call replaces, so it
-            // always refers to the most recently fetched list.
-            itemPosition = spacecrafts[e.Position].Name;
+            // This reads the adapter that the list shows, which a refresh replaces only once its
+            // list is fetched, so a tap during a refresh still names the row that was tapped.
+            itemPosition = ((Spacecraft)adpVehi.GetItem(e.Position)).Name;
 
             // With no ad loaded, Teams opens straight away with the same extra.
             if (FinalAd.IsLoaded)
@@ -198,18 +199,19 @@ namespace Cricket11
                     lv.Visibility = ViewStates.Gone;
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Log.Error(TAG, "Loading the matches failed: " + e.Message);
             }
             // Refreshing is reset whatever happened in the try block.
             swipeRefreshLayout.Refreshing = false;
             return spacecrafts;
 
         }
-        private void SwipeRefreshLayout_Refresh(object sender, EventArgs e)
+        private async void SwipeRefreshLayout_Refresh(object sender, EventArgs e)
         {
-            // On refresh, GetSpacecrafts runs directly on the UI thread.
-            adpVehi = new CustomAdapter(this, GetSpacecrafts());
+            // On refresh too, GetSpacecrafts runs on a thread-pool thread, not on the UI thread.
+            adpVehi = new CustomAdapter(this, await Task.Run(() => GetSpacecrafts()));
             lv.Adapter = adpVehi;
         }
     }

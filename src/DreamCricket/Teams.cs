@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
-using Cricket11;
 
 namespace DreamCricket
 {
@@ -27,8 +26,7 @@ namespace DreamCricket
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            var mainintent = new Intent(this, typeof(MainActivity));
-            this.StartActivity(mainintent);
+            Finish();
             return true;
         }
     }

@@ -46,10 +46,9 @@ namespace DreamCricket
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            // Every menu item, including Up, starts a new MainActivity instead of finishing this
-            // one.
-            var aboutintent = new Intent(this, typeof(MainActivity));
-            this.StartActivity(aboutintent);
+            // Every menu item, including Up, finishes this one and goes back to the MainActivity
+            // that opened it.
+            Finish();
 
             return true;
         }

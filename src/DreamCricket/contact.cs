@@ -50,10 +50,9 @@ namespace DreamCricket
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            // Any menu item, Up included, starts a new MainActivity instead of returning to the
-            // previous one.
-            var aboutintent = new Intent(this, typeof(MainActivity));
-            this.StartActivity(aboutintent);
+            // Any menu item, Up included, finishes this one and returns to the MainActivity that
+            // opened it.
+            Finish();
             return true;
         }
     }

@@ -34,8 +34,12 @@ namespace MyProj
                 test1 tokenData = new test1();
                 tokenData.Token = token;
                 restRequest.AddObject(tokenData);
-                // The server's response is never read.
-                restClient.ExecuteAsync(restRequest, response => { });
+                // A failed upload is logged; the next launch sends the token again.
+                restClient.ExecuteAsync(restRequest, response =>
+                {
+                    if (!response.IsSuccessful)
+                        Log.Error(TAG, "Token upload failed: " + (response.ErrorMessage ?? response.StatusDescription));
+                });
             }
         }
     }

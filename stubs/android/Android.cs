@@ -28,6 +28,7 @@ namespace Android.Util
     public static class Log
     {
         public static void Debug(string tag, string msg) => Console.Error.WriteLine($"{tag}: {msg}");
+        public static void Error(string tag, string msg) => Debug(tag, msg);
     }
 }
 

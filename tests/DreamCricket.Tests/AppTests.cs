@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -60,7 +61,10 @@ namespace DreamCricket.Tests
         public void RefreshAfterAFailedLoadShowsTheMatchesOnceTheServerIsBack()
         {
             var url = FreeUrl();
+            var log = new StringWriter();
+            Console.SetError(log);
             Launch(url);
+            Assert.Contains("MainActivity: Loading the matches failed", log.ToString());
             var screen = Device.Run("refresh");
             Assert.Empty(Rows(screen));
             Assert.DoesNotContain("(refreshing)", screen);
@@ -98,6 +102,11 @@ namespace DreamCricket.Tests
             Device.Run("token");
             Assert.NotEqual(first, FirebaseInstanceId.Instance.Token);
             AssertPosted(FirebaseInstanceId.Instance.Token);
+            var log = new StringWriter();
+            Console.SetError(log);
+            Launch(FreeUrl());
+            for (int i = 0; i < 100 && !log.ToString().Contains("Token upload failed"); i++) Thread.Sleep(100);
+            Assert.Contains("MyFirebaseIIDService: Token upload failed", log.ToString());
         }
 
         static void AssertPosted(string token)
