@@ -105,14 +105,19 @@ namespace DreamCricket.Tests
             var log = new StringWriter();
             Console.SetError(log);
             Launch(FreeUrl());
-            for (int i = 0; i < 100 && !log.ToString().Contains("Token upload failed"); i++) Thread.Sleep(100);
+            WaitFor(() => log.ToString().Contains("Token upload failed"));
             Assert.Contains("MyFirebaseIIDService: Token upload failed", log.ToString());
         }
 
         static void AssertPosted(string token)
         {
-            for (int i = 0; i < 100 && !Server.Tokens.Contains(token); i++) Thread.Sleep(100);
+            WaitFor(() => Server.Tokens.Contains(token));
             Assert.Contains(token, Server.Tokens);
+        }
+
+        static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++) Thread.Sleep(100);
         }
     }
 }
