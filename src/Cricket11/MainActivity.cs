@@ -182,11 +182,11 @@ namespace Cricket11
             try
             {
                 // Execute is synchronous and blocks the calling thread until the request finishes.
-                IRestResponse<List<test1>> response = restClient.Execute<List<test1>>(restRequest);
-                foreach (test1 test in response.Data)
+                IRestResponse<List<ScoreboardData>> response = restClient.Execute<List<ScoreboardData>>(restRequest);
+                foreach (ScoreboardData match in response.Data)
                 {
                     // Every match gets the same image resource.
-                    Spacecraft spacecraft = new Spacecraft(test.MatchName, Resource.Drawable.chennai2019);
+                    Spacecraft spacecraft = new Spacecraft(match.MatchName, Resource.Drawable.chennai2019);
                     spacecrafts.Add(spacecraft);
                 }
                 if (spacecrafts.Count > 0)

@@ -31,7 +31,7 @@ namespace MyProj
             {
                 IRestClient restClient = new RestClient(System.Environment.GetEnvironmentVariable("SCOREBOARD_URL") ?? "https://api.scoreboard.example/");
                 IRestRequest restRequest = new RestRequest("ndssapi/tuckshopapi/api/category/InsertToken/", Method.POST);
-                test1 tokenData = new test1();
+                ScoreboardData tokenData = new ScoreboardData();
                 tokenData.Token = token;
                 restRequest.AddObject(tokenData);
                 // A failed upload is logged; the next launch sends the token again.

@@ -4,7 +4,7 @@ namespace Cricket11.Model
     /// One data type serves both directions: MatchName is read from the match list response, and
     /// Token is sent with the token upload. Property names must match the server's field names.
     /// </summary>
-    class test1
+    class ScoreboardData
     {
         private string matchname;
 
