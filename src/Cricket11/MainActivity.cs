@@ -37,13 +37,13 @@ namespace Cricket11
         SynchronizationContext scvehi;
         SwipeRefreshLayout swipeRefreshLayout;
         private AdView mAdView;
-        private InterstitialAd FinalAd;
+        private InterstitialAd interstitialAd;
         static readonly string TAG = "MainActivity";
         internal static readonly string CHANNEL_ID = "my_notification_channel";
         internal static readonly int NOTIFICATION_ID = 100;
-        private string itemPosition;
+        private string tappedMatchName;
         ProgressBar prog;
-        private CustomAdapter adpVehi;
+        private CustomAdapter adapter;
         Android.Runtime.JavaList<Spacecraft> spacecrafts;
         protected async override void OnCreate(Bundle savedInstanceState)
         {
@@ -64,9 +64,9 @@ namespace Cricket11
             prog.Visibility = Android.Views.ViewStates.Visible;
             // GetSpacecrafts runs on a thread-pool thread, and OnCreate resumes on the UI thread
             // after the await. The spinner is visible only while the list is loading.
-            adpVehi = new CustomAdapter(this, await Task.Run(() => GetSpacecrafts()));
+            adapter = new CustomAdapter(this, await Task.Run(() => GetSpacecrafts()));
             prog.Visibility = Android.Views.ViewStates.Gone;
-            lv.Adapter = adpVehi;
+            lv.Adapter = adapter;
             // Refresh and tap handlers are attached only after the first load finishes, so taps
             // before that do nothing.
             swipeRefreshLayout.Refresh += SwipeRefreshLayout_Refresh;
@@ -80,22 +80,22 @@ namespace Cricket11
             var adRequest = new AdRequest.Builder().Build();
             mAdView.LoadAd(adRequest);
 
-            FinalAd = AdWrapper.ConstructFullPageAdd(this, "ca-app-pub-0000000000000000/0000000000");
+            interstitialAd = AdWrapper.ConstructFullPageAd(this, "ca-app-pub-0000000000000000/0000000000");
 
             adlistener intlistener = new adlistener();
             intlistener.AdLoaded += () => { };
             // Closing the interstitial is what opens Teams when an ad was shown, so navigation
             // depends on this handler.
             intlistener.AdClosed += Intlistener_AdClosed;
-            FinalAd.AdListener = intlistener;
-            AdWrapper.CustomBuild(FinalAd);
+            interstitialAd.AdListener = intlistener;
+            AdWrapper.CustomBuild(interstitialAd);
         }
 
         private void Intlistener_AdClosed()
         {
             var intent = new Intent(this, typeof(Teams));
             // "MyData" carries the tapped match's name, not its index.
-            intent.PutExtra("MyData", itemPosition);
+            intent.PutExtra("MyData", tappedMatchName);
             this.StartActivity(intent);
         }
 
@@ -115,8 +115,8 @@ namespace Cricket11
                     this.StartActivity(aboutintent);
                     return true;
                 case Resource.Id.btn_Contact:
-                    var contctintent = new Intent(this, typeof(contact));
-                    this.StartActivity(contctintent);
+                    var contactintent = new Intent(this, typeof(contact));
+                    this.StartActivity(contactintent);
                     return true;
             }
             return base.OnOptionsItemSelected(item);
@@ -158,17 +158,17 @@ namespace Cricket11
         {
             // This reads the adapter that the list shows, which a refresh replaces only once its
             // list is fetched, so a tap during a refresh still names the row that was tapped.
-            itemPosition = ((Spacecraft)adpVehi.GetItem(e.Position)).Name;
+            tappedMatchName = ((Spacecraft)adapter.GetItem(e.Position)).Name;
 
             // With no ad loaded, Teams opens straight away with the same extra.
-            if (FinalAd.IsLoaded)
+            if (interstitialAd.IsLoaded)
             {
-                FinalAd.Show();
+                interstitialAd.Show();
             }
             else
             {
                 var intent = new Intent(this, typeof(Teams));
-                intent.PutExtra("MyData", itemPosition);
+                intent.PutExtra("MyData", tappedMatchName);
                 this.StartActivity(intent);
             }
 
@@ -192,7 +192,7 @@ namespace Cricket11
                 if (spacecrafts.Count > 0)
                 {
                     lv.Visibility = ViewStates.Visible;
-                    lv.Adapter = adpVehi;
+                    lv.Adapter = adapter;
                 }
                 else
                 {
@@ -211,8 +211,8 @@ namespace Cricket11
         private async void SwipeRefreshLayout_Refresh(object sender, EventArgs e)
         {
             // On refresh too, GetSpacecrafts runs on a thread-pool thread, not on the UI thread.
-            adpVehi = new CustomAdapter(this, await Task.Run(() => GetSpacecrafts()));
-            lv.Adapter = adpVehi;
+            adapter = new CustomAdapter(this, await Task.Run(() => GetSpacecrafts()));
+            lv.Adapter = adapter;
         }
     }
 }

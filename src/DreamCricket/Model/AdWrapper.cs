@@ -5,7 +5,7 @@ namespace DreamCricket.Model
 {
     class AdWrapper
     {
-        public static InterstitialAd ConstructFullPageAdd(Context context, string unitId)
+        public static InterstitialAd ConstructFullPageAd(Context context, string unitId)
         {
             var ad = new InterstitialAd(context);
             ad.AdUnitId = unitId;
