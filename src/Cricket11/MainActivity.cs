@@ -59,7 +59,7 @@ namespace Cricket11
             IsPlayServicesAvailable();
             CreateNotificationChannel();
 
-            toolbar.Title = ("");
+            toolbar.Title = "";
             SetSupportActionBar(toolbar);
             prog.Visibility = Android.Views.ViewStates.Visible;
             // GetSpacecrafts runs on a thread-pool thread, and OnCreate resumes on the UI thread
@@ -71,10 +71,9 @@ namespace Cricket11
             // before that do nothing.
             swipeRefreshLayout.Refresh += SwipeRefreshLayout_Refresh;
             lv.ItemClick += Lv_ItemClick;
-            MyFirebaseIIDService MyFirebaseIIDService = new MyFirebaseIIDService();
             // Calling the service method directly sends the current token at every launch, not
             // only when Firebase reports a new one.
-            MyFirebaseIIDService.OnTokenRefresh();
+            new MyFirebaseIIDService().OnTokenRefresh();
             MobileAds.Initialize(this, "ca-app-pub-0000000000000000~0000000000");
             mAdView = FindViewById<AdView>(Resource.Id.adView);
             var adRequest = new AdRequest.Builder().Build();
@@ -106,7 +105,6 @@ namespace Cricket11
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int id = item.ItemId;
             // Any other menu item falls through to the base handler.
             switch (item.ItemId)
             {

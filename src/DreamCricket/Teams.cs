@@ -14,9 +14,9 @@ namespace DreamCricket
         {
             base.OnCreate(savedInstanceState);
             this.SetContentView(Resource.Layout.teams);
-            global::AndroidX.AppCompat.Widget.Toolbar toolbar = this.FindViewById<global::AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
+            var toolbar = this.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
             txtTeams = this.FindViewById<TextView>(Resource.Id.txtTeams);
-            toolbar.Title = ("");
+            toolbar.Title = "";
             txtTeams.Text = Intent.GetStringExtra("MyData");
             SetSupportActionBar(toolbar);
 

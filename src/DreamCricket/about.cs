@@ -28,10 +28,10 @@ namespace DreamCricket
             // The toolbar, text view and banner are looked up by raw numeric IDs, so they must
             // match the layout this activity inflates.
             this.SetContentView(2131427356);
-            global::AndroidX.AppCompat.Widget.Toolbar toolbar = this.FindViewById<global::AndroidX.AppCompat.Widget.Toolbar>(2131230778);
+            var toolbar = this.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(2131230778);
             txtabt = this.FindViewById<TextView>(2131230989);
-            toolbar.Title = ("");
-            txtabt.Text = ("About Us");
+            toolbar.Title = "";
+            txtabt.Text = "About Us";
             SetSupportActionBar(toolbar);
 
             // Turns on the Up arrow, which OnOptionsItemSelected handles.

@@ -31,10 +31,10 @@ namespace DreamCricket
 
             // Views are found by raw numeric IDs, which must match the layout set here.
             this.SetContentView(2131427361);
-            global::AndroidX.AppCompat.Widget.Toolbar toolbar = this.FindViewById<global::AndroidX.AppCompat.Widget.Toolbar>(2131230779);
+            var toolbar = this.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(2131230779);
             txtContact = this.FindViewById<TextView>(2131230990);
-            toolbar.Title = ("");
-            txtContact.Text = ("Contact Us");
+            toolbar.Title = "";
+            txtContact.Text = "Contact Us";
             SetSupportActionBar(toolbar);
 
             // Turns on the Up arrow; taps on it reach OnOptionsItemSelected.
